@@ -29,11 +29,13 @@ namespace WcfService1
         /// </summary>
         public async Task<string> MakeSomeExternalCall()
         {
-            var httpClient = new HttpClient();
-            var success1Result = await httpClient.GetAsync("https://google.com");
-            var success2Result = await httpClient.GetAsync("https://bing.com");
-            var success3Result = await httpClient.GetAsync("https://yahoo.com");
-            return $"{success1Result.IsSuccessStatusCode} + {success2Result.IsSuccessStatusCode} + {success3Result.IsSuccessStatusCode}";
+            using (var httpClient = new HttpClient())
+            using (var success1Result = await httpClient.GetAsync("https://google.com"))
+            using (var success2Result = await httpClient.GetAsync("https://bing.com"))
+            using (var success3Result = await httpClient.GetAsync("https://yahoo.com"))
+            {
+                return $"{success1Result.IsSuccessStatusCode} + {success2Result.IsSuccessStatusCode} + {success3Result.IsSuccessStatusCode}";
+            }
         }
     }
 }
